@@ -36,7 +36,7 @@ namespace TSP100III_NetworkConfiguration
         /// Text of the latest receive() call; getString() parses this, so it only reflects the
         /// screen read most recently.
         /// </summary>
-        string receiveMessage;
+        static string receiveMessage;
         #endregion
 
         /////////////////////
@@ -564,39 +564,7 @@ namespace TSP100III_NetworkConfiguration
                         networkStream.ReadTimeout = 3000;
                         networkStream.WriteTimeout = 3000;
 
-                        receive(networkStream, "login: ");
-                        // Repeats the login until the menu prompt appears. A second "login: "
-                        // means the password was rejected, so the user is asked for another.
-                        while (true)
-                        {
-                            send(networkStream, "root\n\r");
-
-                            receive(networkStream, "password: ");
-                            send(networkStream, password + "\n\r");
-
-                            try
-                            {
-                                receive(networkStream, "Enter Selection: ", "login: ");
-                                break;
-                            }
-                            catch (MyException)
-                            {
-                                AuthenticationForm form = new AuthenticationForm(printerInfo.IpAddressToString());
-                                form.ShowDialog();
-                                // A null Password ends the login; the outer catch ends the whole
-                                // method.
-                                if (form.Password == null)
-                                {
-                                    throw new MyException();
-                                }
-                                password = form.Password;
-                                Cursor.Current = Cursors.WaitCursor;
-                            }
-                            catch (Exception)
-                            {
-                                throw;
-                            }
-                        }
+                        password = login(networkStream, password, printerInfo.IpAddressToString());
 
                         // Each selection is sent only after the menu prompt has been received.
                         send(networkStream, "96\n\r");
@@ -629,11 +597,53 @@ namespace TSP100III_NetworkConfiguration
         }
 
         /// <summary>
+        /// Signs in as root over an open telnet session, first with password and then, each time
+        /// the printer refuses it, with what the user enters in AuthenticationForm. Returns the
+        /// password the printer took; throws MyException when the prompt is closed without one.
+        /// </summary>
+        internal static string login(NetworkStream networkStream, string password, string ipAddress)
+        {
+            receive(networkStream, "login: ");
+            // Repeats the login until the menu prompt appears. A second "login: "
+            // means the password was rejected, so the user is asked for another.
+            while (true)
+            {
+                send(networkStream, "root\n\r");
+
+                receive(networkStream, "password: ");
+                send(networkStream, password + "\n\r");
+
+                try
+                {
+                    receive(networkStream, "Enter Selection: ", "login: ");
+                    break;
+                }
+                catch (MyException)
+                {
+                    AuthenticationForm form = new AuthenticationForm(ipAddress);
+                    form.ShowDialog();
+                    // A null Password ends the login; the caller's catch ends its work.
+                    if (form.Password == null)
+                    {
+                        throw new MyException();
+                    }
+                    password = form.Password;
+                    Cursor.Current = Cursors.WaitCursor;
+                }
+                catch (Exception)
+                {
+                    throw;
+                }
+            }
+            return password;
+        }
+
+        /// <summary>
         /// Reads until keyword appears. The whole buffer since the call is searched each time, so a
         /// keyword split across two reads is still found. A closed connection or a read timeout
         /// throws.
         /// </summary>
-        private void receive(NetworkStream networkStream, string keyword)
+        internal static void receive(NetworkStream networkStream, string keyword)
         {
             receiveMessage = null;
 
@@ -667,7 +677,7 @@ namespace TSP100III_NetworkConfiguration
         /// Like receive(), but throws MyException when ngword appears. keyword is checked first, so
         /// if both arrive in the same buffer it counts as success.
         /// </summary>
-        private void receive(NetworkStream networkStream, string keyword, string ngword)
+        internal static void receive(NetworkStream networkStream, string keyword, string ngword)
         {
             receiveMessage = null;
 
@@ -704,7 +714,7 @@ namespace TSP100III_NetworkConfiguration
             }
         }
 
-        private void send(NetworkStream networkStream, string message)
+        internal static void send(NetworkStream networkStream, string message)
         {
             try
             {
@@ -717,7 +727,7 @@ namespace TSP100III_NetworkConfiguration
             }
         }
 
-        private string getString(string keyword)
+        internal static string getString(string keyword)
         {
             string lineString = null;
 

@@ -1,0 +1,8 @@
+using System;
+
+namespace TSP100III_NetworkConfiguration
+{
+    public class MyException : Exception
+    {
+    }
+}
