@@ -43,9 +43,9 @@ namespace TSP100III_NetworkConfiguration
             // 
             // configurationButton
             // 
-            this.configurationButton.Location = new System.Drawing.Point(270, 13);
+            this.configurationButton.Location = new System.Drawing.Point(280, 13);
             this.configurationButton.Name = "configurationButton";
-            this.configurationButton.Size = new System.Drawing.Size(130, 26);
+            this.configurationButton.Size = new System.Drawing.Size(150, 26);
             this.configurationButton.TabIndex = 2;
             this.configurationButton.Text = "Configuration";
             this.configurationButton.UseVisualStyleBackColor = true;
@@ -68,9 +68,9 @@ namespace TSP100III_NetworkConfiguration
             // 
             // bluetoothButton
             // 
-            this.bluetoothButton.Location = new System.Drawing.Point(270, 50);
+            this.bluetoothButton.Location = new System.Drawing.Point(280, 50);
             this.bluetoothButton.Name = "bluetoothButton";
-            this.bluetoothButton.Size = new System.Drawing.Size(130, 26);
+            this.bluetoothButton.Size = new System.Drawing.Size(150, 26);
             this.bluetoothButton.TabIndex = 5;
             this.bluetoothButton.Text = "Bluetooth";
             this.bluetoothButton.UseVisualStyleBackColor = true;
@@ -78,9 +78,9 @@ namespace TSP100III_NetworkConfiguration
             // 
             // temporaryIPAddressButton
             // 
-            this.temporaryIPAddressButton.Location = new System.Drawing.Point(270, 87);
+            this.temporaryIPAddressButton.Location = new System.Drawing.Point(280, 87);
             this.temporaryIPAddressButton.Name = "temporaryIPAddressButton";
-            this.temporaryIPAddressButton.Size = new System.Drawing.Size(130, 26);
+            this.temporaryIPAddressButton.Size = new System.Drawing.Size(150, 26);
             this.temporaryIPAddressButton.TabIndex = 6;
             this.temporaryIPAddressButton.Text = "Temporary IP Address";
             this.temporaryIPAddressButton.UseVisualStyleBackColor = true;
@@ -89,7 +89,7 @@ namespace TSP100III_NetworkConfiguration
             // Form1
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(414, 126);
+            this.ClientSize = new System.Drawing.Size(444, 126);
             this.Controls.Add(this.ipAddressLabel);
             this.Controls.Add(this.ipAddressInputBox);
             this.Controls.Add(this.configurationButton);
