@@ -27,7 +27,7 @@ namespace TSP100III_NetworkConfiguration.Tests
             Assert.True(Control<Button>(form, "applyButton").Enabled);
             using (Dialogs dialogs = Dialogs.Answering(DialogResult.Yes, DialogResult.OK))
             {
-                Control<Button>(form, "applyButton").PerformClick();
+                Dialogs.Call(form, "applyButton_Click", form, EventArgs.Empty);
                 return dialogs.Texts.ToArray();
             }
         }

@@ -58,7 +58,8 @@ namespace TSP100III_NetworkConfiguration.Tests
         public static bool Press(Form messageBox, params DialogResult[] results)
         {
             Button[] buttons = (Button[])Field(messageBox, "buttons");
-            Button button = buttons.Where(b => b != null).FirstOrDefault(b => results.Contains(b.DialogResult));
+            // Mono's message box buttons carry no DialogResult of their own: they are told by their text.
+            Button button = buttons.Where(b => b != null).FirstOrDefault(b => results.Any(r => r.ToString() == b.Text.Replace("&", "")));
             if (button == null)
             {
                 return false;

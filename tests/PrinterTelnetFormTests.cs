@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 using System.Windows.Forms;
 using StarMicronics.Helpers.IPAddress;
@@ -14,7 +15,7 @@ namespace TSP100III_NetworkConfiguration.Tests
             {
                 ((IPAddressInputBox)Dialogs.Field(form, "subnetMaskInputBox")).IPAddress = IPAddress.Parse(subnetMask);
                 ((IPAddressInputBox)Dialogs.Field(form, "defaultGatewayInputBox")).IPAddress = IPAddress.Parse(defaultGateway);
-                ((Button)Dialogs.Field(form, "applyButton")).PerformClick();
+                Dialogs.Call(form, "applyButton_Click", form, EventArgs.Empty);
                 return dialogs.Texts.ToArray();
             }
         }

@@ -32,7 +32,7 @@ namespace TSP100III_NetworkConfiguration.Tests
                 Type(form, StandIn.Mac, StandIn.Address);
                 Assert.True(OkButton(form).Enabled);
 
-                OkButton(form).PerformClick();
+                Dialogs.Call(form, "button_OK_Click", form, EventArgs.Empty);
 
                 Assert.Empty(dialogs.Texts);
                 Assert.Equal(StandIn.Address.ToString(), printerInfo.IpAddressToString());
@@ -49,7 +49,7 @@ namespace TSP100III_NetworkConfiguration.Tests
             {
                 Type(form, StandIn.Mac, StandIn.HostAddress);
 
-                OkButton(form).PerformClick();
+                Dialogs.Call(form, "button_OK_Click", form, EventArgs.Empty);
 
                 Assert.Equal(new[] { Resource1.String_existAlreadyIpAddress_1 + StandIn.HostAddress + Resource1.String_existAlreadyIpAddress_2 }, dialogs.Texts);
                 Assert.Equal("0.0.0.0", printerInfo.IpAddressToString());
@@ -74,7 +74,7 @@ namespace TSP100III_NetworkConfiguration.Tests
             {
                 Type(form, StandIn.Mac, StandIn.Address);
 
-                OkButton(form).PerformClick();
+                Dialogs.Call(form, "button_OK_Click", form, EventArgs.Empty);
 
                 Assert.Equal(new[] { Resource1.String_GoTo_PrinterTelnetForm, "PrinterTelnetForm" }, dialogs.Texts);
             }
