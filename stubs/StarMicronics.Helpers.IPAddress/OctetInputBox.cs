@@ -1,7 +1,7 @@
 /*
  * Stand-in for the helper library StarMicronics.Helpers.IPAddress: the part that both address
  * input boxes share. One text box per octet, decimal or hexadecimal; an empty box reads as zero,
- * and every edit raises OctetsChanged.
+ * every edit raises OctetsChanged, and typing the separator moves to the next box.
  */
 using System;
 using System.Globalization;
@@ -13,12 +13,14 @@ namespace StarMicronics.Helpers.IPAddress
     {
         private readonly TextBox[] boxes;
         private readonly bool hexadecimal;
+        private readonly char separator;
 
         internal event EventHandler OctetsChanged;
 
         internal OctetInputBox(int count, bool hexadecimal, string separator)
         {
             this.hexadecimal = hexadecimal;
+            this.separator = separator[0];
             boxes = new TextBox[count];
             int width = hexadecimal ? 24 : 30;
             int left = 2;
@@ -42,6 +44,11 @@ namespace StarMicronics.Helpers.IPAddress
 
         private void Box_KeyPress(object sender, KeyPressEventArgs e)
         {
+            // The separator moves on to the next box, so an address can be typed as it is written.
+            if (e.KeyChar == separator)
+            {
+                SelectNextControl((Control)sender, true, true, false, false);
+            }
             bool digit = hexadecimal ? Uri.IsHexDigit(e.KeyChar) : char.IsDigit(e.KeyChar);
             e.Handled = !digit && !char.IsControl(e.KeyChar);
         }
