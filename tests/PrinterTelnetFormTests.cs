@@ -11,7 +11,7 @@ namespace TSP100III_NetworkConfiguration.Tests
         static string[] Apply(PrinterInfo printerInfo, string subnetMask, string defaultGateway, params DialogResult[] answers)
         {
             using (PrinterTelnetForm form = new PrinterTelnetForm(printerInfo))
-            using (Dialogs dialogs = new Dialogs(dialog => Dialogs.IsMessageBox(dialog) && Dialogs.Press(dialog, answers)))
+            using (Dialogs dialogs = Dialogs.Answering(answers))
             {
                 ((IPAddressInputBox)Dialogs.Field(form, "subnetMaskInputBox")).IPAddress = IPAddress.Parse(subnetMask);
                 ((IPAddressInputBox)Dialogs.Field(form, "defaultGatewayInputBox")).IPAddress = IPAddress.Parse(defaultGateway);
