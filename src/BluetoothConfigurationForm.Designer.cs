@@ -144,6 +144,7 @@ namespace TSP100III_NetworkConfiguration
             this.Controls.Add(this.deviceNameLabel);
             this.Font = null;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.KeyPreview = true;
             this.MaximizeBox = false;
             this.Name = "BluetoothConfigurationForm";
             this.iOSPortNameToolTip.SetToolTip(this, resources.GetString("$this.ToolTip"));

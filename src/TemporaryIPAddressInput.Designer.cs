@@ -116,6 +116,7 @@ namespace TSP100III_NetworkConfiguration
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.panel_Base);
+            this.KeyPreview = true;
             this.Name = "TemporaryIPAddressInput";
             this.Load += new System.EventHandler(this.TemporaryIPAddressInput_Load);
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.TemporaryIPAddressInput_KeyUp);
