@@ -395,12 +395,14 @@ namespace TSP100III_NetworkConfiguration
         private bool sendPing(byte[] ipAddress, int timeout)
         {
             bool pingResult = false;
-            Ping ping = new Ping();
-            string destinationIPAddress = string.Format("{0:d}.{1:d}.{2:d}.{3:d}", ipAddress[0], ipAddress[1], ipAddress[2], ipAddress[3]);
-            PingReply reply = ping.Send(destinationIPAddress, timeout);
-            if (reply.Status == IPStatus.Success)
+            using (Ping ping = new Ping())
             {
-                pingResult = true;
+                string destinationIPAddress = string.Format("{0:d}.{1:d}.{2:d}.{3:d}", ipAddress[0], ipAddress[1], ipAddress[2], ipAddress[3]);
+                PingReply reply = ping.Send(destinationIPAddress, timeout);
+                if (reply.Status == IPStatus.Success)
+                {
+                    pingResult = true;
+                }
             }
             return pingResult;
         }

@@ -365,18 +365,20 @@ namespace TSP100III_NetworkConfiguration
 		private bool sendPing(byte[] ipAddress, int timeout)
 		{
 			bool result = false;
-			Ping ping = new Ping();
-			PingReply pingReply = ping.Send(string.Format("{0:d}.{1:d}.{2:d}.{3:d}", new object[]
+			using (Ping ping = new Ping())
 			{
-				ipAddress[0],
-				ipAddress[1],
-				ipAddress[2],
-				ipAddress[3]
-			}), timeout);
-			// Only a successful reply counts. A timeout or unreachable result counts as no answer.
-			if (pingReply.Status == IPStatus.Success)
-			{
-				result = true;
+				PingReply pingReply = ping.Send(string.Format("{0:d}.{1:d}.{2:d}.{3:d}", new object[]
+				{
+					ipAddress[0],
+					ipAddress[1],
+					ipAddress[2],
+					ipAddress[3]
+				}), timeout);
+				// Only a successful reply counts. A timeout or unreachable result counts as no answer.
+				if (pingReply.Status == IPStatus.Success)
+				{
+					result = true;
+				}
 			}
 			return result;
 		}
