@@ -96,28 +96,28 @@ namespace TSP100III_NetworkConfiguration
 			this.ipAddressTextBox.Text = "";
 			try
 			{
-				int num = 0;
-				// The first call passes no buffer, so it only writes the required size into num.
-				// The second call fills the buffer of that size.
-				TemporaryIpAddressForm.GetIpAddrTable(IntPtr.Zero, ref num, 1);
-				IntPtr intPtr = Marshal.AllocHGlobal(num);
-				if (TemporaryIpAddressForm.GetIpAddrTable(intPtr, ref num, 1) == 0)
+				int structSize = 0;
+				// The first call passes no buffer, so it only writes the required size into
+				// structSize. The second call fills the buffer of that size.
+				GetIpAddrTable(IntPtr.Zero, ref structSize, 1);
+				IntPtr pIpAddrTable = Marshal.AllocHGlobal(structSize);
+				if (GetIpAddrTable(pIpAddrTable, ref structSize, 1) == 0)
 				{
 					// The table begins with a 4-byte row count, and the rows follow it. That is
 					// why the count is read at the buffer start and reading begins 4 bytes later.
-					IntPtr ptr = (IntPtr)((int)intPtr + 4);
-					for (int i = 0; i < Marshal.ReadInt32(intPtr); i++)
+					IntPtr pEntry = (IntPtr)((int)pIpAddrTable + 4);
+					for (int i = 0; i < Marshal.ReadInt32(pIpAddrTable); i++)
 					{
-						TemporaryIpAddressForm.MIB_IPADDRROW mIB_IPADDRROW = (TemporaryIpAddressForm.MIB_IPADDRROW)Marshal.PtrToStructure(ptr, typeof(TemporaryIpAddressForm.MIB_IPADDRROW));
-						if (mIB_IPADDRROW.byMask0 != 0 || mIB_IPADDRROW.byMask1 != 0 || mIB_IPADDRROW.byMask2 != 0 || mIB_IPADDRROW.byMask3 != 0)
+						MIB_IPADDRROW entry = (MIB_IPADDRROW)Marshal.PtrToStructure(pEntry, typeof(MIB_IPADDRROW));
+						if (entry.byMask0 != 0 || entry.byMask1 != 0 || entry.byMask2 != 0 || entry.byMask3 != 0)
 						{
-							if ((int)(mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) != 0 && (int)(mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) != 127)
+							if ((entry.byAddr0 & entry.byMask0) != 0 && (entry.byAddr0 & entry.byMask0) != 127)
 							{
 								byte[] addressBytes = IPAddress.Parse("0.0.0.0").GetAddressBytes();
-								addressBytes[0] = (byte)(int)(mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0);
-								addressBytes[1] = (byte)(int)(mIB_IPADDRROW.byAddr1 & mIB_IPADDRROW.byMask1);
-								addressBytes[2] = (byte)(int)(mIB_IPADDRROW.byAddr2 & mIB_IPADDRROW.byMask2);
-								addressBytes[3] = (byte)(int)(mIB_IPADDRROW.byAddr3 & mIB_IPADDRROW.byMask3);
+								addressBytes[0] = (byte)(entry.byAddr0 & entry.byMask0);
+								addressBytes[1] = (byte)(entry.byAddr1 & entry.byMask1);
+								addressBytes[2] = (byte)(entry.byAddr2 & entry.byMask2);
+								addressBytes[3] = (byte)(entry.byAddr3 & entry.byMask3);
 								if (addressBytes[1] == 0)
 								{
 									this.ipAddressTextBox.Text = string.Format("{0:d}.", addressBytes[0]);
@@ -132,13 +132,7 @@ namespace TSP100III_NetworkConfiguration
 								}
 								else
 								{
-									this.ipAddressTextBox.Text = string.Format("{0:d}.{1:d}.{2:d}.{3:d}", new object[]
-									{
-										addressBytes[0],
-										addressBytes[1],
-										addressBytes[2],
-										addressBytes[3]
-									});
+									this.ipAddressTextBox.Text = string.Format("{0:d}.{1:d}.{2:d}.{3:d}", addressBytes[0], addressBytes[1], addressBytes[2], addressBytes[3]);
 								}
 								// This puts the caret after the prefix so the user only types the
 								// host part.
@@ -146,10 +140,10 @@ namespace TSP100III_NetworkConfiguration
 								break;
 							}
 						}
-						ptr = (IntPtr)((int)ptr + Marshal.SizeOf(typeof(TemporaryIpAddressForm.MIB_IPADDRROW)));
+						pEntry = (IntPtr)((int)pEntry + Marshal.SizeOf(typeof(MIB_IPADDRROW)));
 					}
 				}
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pIpAddrTable);
 			}
 			catch
 			{
@@ -159,9 +153,9 @@ namespace TSP100III_NetworkConfiguration
 		private void TemporaryIpAddressForm_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// Escape closes the dialog. KeyPreview lets the form see keys typed into the text box.
-			if (e.KeyChar == '\u001b')
+			if (e.KeyChar == (char)27)
 			{
-				base.Close();
+				this.Close();
 			}
 		}
 
@@ -175,7 +169,7 @@ namespace TSP100III_NetworkConfiguration
             // nothing is changed.
             if (!this.sendPing(addressBytes, 2000))
             {
-                bool flag = false;
+                bool pingResult = false;
                 // Any existing entry for the address is removed first. The result is ignored
                 // because there may be none.
                 this.deleteIpNetEntry(addressBytes);
@@ -190,14 +184,14 @@ namespace TSP100III_NetworkConfiguration
                             // The printer's address is updated only once it has answered at the
                             // new address.
                             this.printerInfo.IpAddress = addressBytes;
-                            flag = true;
+                            pingResult = true;
                             break;
                         }
                     }
                 }
-                if (flag)
+                if (pingResult)
                 {
-                    base.Close();
+                    this.Close();
                 }
                 else
                 {
@@ -222,41 +216,35 @@ namespace TSP100III_NetworkConfiguration
 				}
 				// IPAddress.Parse also accepts shorthand such as "10.1", which parses to 10.0.0.1.
 				// Only text that matches its own dotted-decimal form passes.
-				if (string.Format("{0:d}.{1:d}.{2:d}.{3:d}", new object[]
-				{
-					addressBytes[0],
-					addressBytes[1],
-					addressBytes[2],
-					addressBytes[3]
-				}) != this.ipAddressTextBox.Text)
+				if (string.Format("{0:d}.{1:d}.{2:d}.{3:d}", addressBytes[0], addressBytes[1], addressBytes[2], addressBytes[3]) != this.ipAddressTextBox.Text)
 				{
 					throw new MyException();
 				}
-				bool flag = false;
-				int num = 0;
-				TemporaryIpAddressForm.GetIpAddrTable(IntPtr.Zero, ref num, 1);
-				IntPtr intPtr = Marshal.AllocHGlobal(num);
-				if (TemporaryIpAddressForm.GetIpAddrTable(intPtr, ref num, 1) == 0)
+				bool isInLocalSubnet = false;
+				int structSize = 0;
+				GetIpAddrTable(IntPtr.Zero, ref structSize, 1);
+				IntPtr pIpAddrTable = Marshal.AllocHGlobal(structSize);
+				if (GetIpAddrTable(pIpAddrTable, ref structSize, 1) == 0)
 				{
-					IntPtr ptr = (IntPtr)((int)intPtr + 4);
-					for (int i = 0; i < Marshal.ReadInt32(intPtr); i++)
+					IntPtr pEntry = (IntPtr)((int)pIpAddrTable + 4);
+					for (int i = 0; i < Marshal.ReadInt32(pIpAddrTable); i++)
 					{
-						TemporaryIpAddressForm.MIB_IPADDRROW mIB_IPADDRROW = (TemporaryIpAddressForm.MIB_IPADDRROW)Marshal.PtrToStructure(ptr, typeof(TemporaryIpAddressForm.MIB_IPADDRROW));
-						if (mIB_IPADDRROW.byMask0 != 0 || mIB_IPADDRROW.byMask1 != 0 || mIB_IPADDRROW.byMask2 != 0 || mIB_IPADDRROW.byMask3 != 0)
+						MIB_IPADDRROW entry = (MIB_IPADDRROW)Marshal.PtrToStructure(pEntry, typeof(MIB_IPADDRROW));
+						if (entry.byMask0 != 0 || entry.byMask1 != 0 || entry.byMask2 != 0 || entry.byMask3 != 0)
 						{
 							// The address must share the masked network with a local interface,
 							// other than 0.x or 127.x. Otherwise the apply button stays disabled.
-							if ((int)(mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) != 0 && (int)(mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) != 127 && (mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) == (addressBytes[0] & mIB_IPADDRROW.byMask0) && (mIB_IPADDRROW.byAddr1 & mIB_IPADDRROW.byMask1) == (addressBytes[1] & mIB_IPADDRROW.byMask1) && (mIB_IPADDRROW.byAddr2 & mIB_IPADDRROW.byMask2) == (addressBytes[2] & mIB_IPADDRROW.byMask2) && (mIB_IPADDRROW.byAddr3 & mIB_IPADDRROW.byMask3) == (addressBytes[3] & mIB_IPADDRROW.byMask3))
+							if ((entry.byAddr0 & entry.byMask0) != 0 && (entry.byAddr0 & entry.byMask0) != 127 && (entry.byAddr0 & entry.byMask0) == (addressBytes[0] & entry.byMask0) && (entry.byAddr1 & entry.byMask1) == (addressBytes[1] & entry.byMask1) && (entry.byAddr2 & entry.byMask2) == (addressBytes[2] & entry.byMask2) && (entry.byAddr3 & entry.byMask3) == (addressBytes[3] & entry.byMask3))
 							{
-								flag = true;
+								isInLocalSubnet = true;
 								break;
 							}
 						}
-						ptr = (IntPtr)((int)ptr + Marshal.SizeOf(typeof(TemporaryIpAddressForm.MIB_IPADDRROW)));
+						pEntry = (IntPtr)((int)pEntry + Marshal.SizeOf(typeof(MIB_IPADDRROW)));
 					}
 				}
-				Marshal.FreeHGlobal(intPtr);
-				if (!flag)
+				Marshal.FreeHGlobal(pIpAddrTable);
+				if (!isInLocalSubnet)
 				{
 					throw new MyException();
 				}
@@ -277,75 +265,74 @@ namespace TSP100III_NetworkConfiguration
 		private bool createIpNetEntry(byte[] ipAddress, byte[] macAddress)
 		{
 			bool result = false;
-			int num = 0;
-			TemporaryIpAddressForm.GetIpAddrTable(IntPtr.Zero, ref num, 1);
-			IntPtr intPtr = Marshal.AllocHGlobal(num);
-			if (TemporaryIpAddressForm.GetIpAddrTable(intPtr, ref num, 1) == 0)
+			int structSize = 0;
+			GetIpAddrTable(IntPtr.Zero, ref structSize, 1);
+			IntPtr pIpAddrTable = Marshal.AllocHGlobal(structSize);
+			if (GetIpAddrTable(pIpAddrTable, ref structSize, 1) == 0)
 			{
-				IntPtr ptr = (IntPtr)((int)intPtr + 4);
-				for (int i = 0; i < Marshal.ReadInt32(intPtr); i++)
+				IntPtr pEntry = (IntPtr)((int)pIpAddrTable + 4);
+				for (int i = 0; i < Marshal.ReadInt32(pIpAddrTable); i++)
 				{
-					TemporaryIpAddressForm.MIB_IPADDRROW mIB_IPADDRROW = (TemporaryIpAddressForm.MIB_IPADDRROW)Marshal.PtrToStructure(ptr, typeof(TemporaryIpAddressForm.MIB_IPADDRROW));
-					if (mIB_IPADDRROW.byMask0 != 0 || mIB_IPADDRROW.byMask1 != 0 || mIB_IPADDRROW.byMask2 != 0 || mIB_IPADDRROW.byMask3 != 0)
+					MIB_IPADDRROW entry = (MIB_IPADDRROW)Marshal.PtrToStructure(pEntry, typeof(MIB_IPADDRROW));
+					if (entry.byMask0 != 0 || entry.byMask1 != 0 || entry.byMask2 != 0 || entry.byMask3 != 0)
 					{
-						if ((int)(mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) != 0 && (int)(mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) != 127 && (mIB_IPADDRROW.byAddr0 & mIB_IPADDRROW.byMask0) == (ipAddress[0] & mIB_IPADDRROW.byMask0) && (mIB_IPADDRROW.byAddr1 & mIB_IPADDRROW.byMask1) == (ipAddress[1] & mIB_IPADDRROW.byMask1) && (mIB_IPADDRROW.byAddr2 & mIB_IPADDRROW.byMask2) == (ipAddress[2] & mIB_IPADDRROW.byMask2) && (mIB_IPADDRROW.byAddr3 & mIB_IPADDRROW.byMask3) == (ipAddress[3] & mIB_IPADDRROW.byMask3))
+						if ((entry.byAddr0 & entry.byMask0) != 0 && (entry.byAddr0 & entry.byMask0) != 127 && (entry.byAddr0 & entry.byMask0) == (ipAddress[0] & entry.byMask0) && (entry.byAddr1 & entry.byMask1) == (ipAddress[1] & entry.byMask1) && (entry.byAddr2 & entry.byMask2) == (ipAddress[2] & entry.byMask2) && (entry.byAddr3 & entry.byMask3) == (ipAddress[3] & entry.byMask3))
 						{
-							IntPtr intPtr2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TemporaryIpAddressForm.MIB_IPNETROW)));
-							TemporaryIpAddressForm.MIB_IPNETROW structure = default(TemporaryIpAddressForm.MIB_IPNETROW);
+							IntPtr pNewEntry = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MIB_IPNETROW)));
+							MIB_IPNETROW newEntry = new MIB_IPNETROW();
 							// The entry goes on the interface whose subnet holds the address. If
 							// no interface matches, nothing is created and false is returned.
-							structure.dwIndex = mIB_IPADDRROW.dwIndex;
+							newEntry.dwIndex = entry.dwIndex;
 							// macAddress needs at least six bytes. The two spare bytes of the row
 							// stay zero.
-							structure.dwPhysAddrLen = 6;
-							structure.byPhysAddr0 = macAddress[0];
-							structure.byPhysAddr1 = macAddress[1];
-							structure.byPhysAddr2 = macAddress[2];
-							structure.byPhysAddr3 = macAddress[3];
-							structure.byPhysAddr4 = macAddress[4];
-							structure.byPhysAddr5 = macAddress[5];
-							structure.byPhysAddr6 = 0;
-							structure.byPhysAddr7 = 0;
-							structure.byAddr0 = ipAddress[0];
-							structure.byAddr1 = ipAddress[1];
-							structure.byAddr2 = ipAddress[2];
-							structure.byAddr3 = ipAddress[3];
-							// This is STATIC in MIB_IPNET_TYPE, so the binding does not age out
-							// like a dynamic entry.
-							structure.dwType = 4;
-							Marshal.StructureToPtr(structure, intPtr2, false);
-							if (TemporaryIpAddressForm.CreateIpNetEntry(intPtr2) == 0)
+							newEntry.dwPhysAddrLen = 6;
+							newEntry.byPhysAddr0 = macAddress[0];
+							newEntry.byPhysAddr1 = macAddress[1];
+							newEntry.byPhysAddr2 = macAddress[2];
+							newEntry.byPhysAddr3 = macAddress[3];
+							newEntry.byPhysAddr4 = macAddress[4];
+							newEntry.byPhysAddr5 = macAddress[5];
+							newEntry.byPhysAddr6 = 0;
+							newEntry.byPhysAddr7 = 0;
+							newEntry.byAddr0 = ipAddress[0];
+							newEntry.byAddr1 = ipAddress[1];
+							newEntry.byAddr2 = ipAddress[2];
+							newEntry.byAddr3 = ipAddress[3];
+							// A static binding does not age out like a dynamic entry.
+							newEntry.dwType = (int)MIB_IPNET_TYPE.STATIC;
+							Marshal.StructureToPtr(newEntry, pNewEntry, false);
+							if (CreateIpNetEntry(pNewEntry) == 0)
 							{
 								result = true;
 							}
-							Marshal.FreeHGlobal(intPtr2);
+							Marshal.FreeHGlobal(pNewEntry);
 							break;
 						}
 					}
-					ptr = (IntPtr)((int)ptr + Marshal.SizeOf(typeof(TemporaryIpAddressForm.MIB_IPADDRROW)));
+					pEntry = (IntPtr)((int)pEntry + Marshal.SizeOf(typeof(MIB_IPADDRROW)));
 				}
 			}
-			Marshal.FreeHGlobal(intPtr);
+			Marshal.FreeHGlobal(pIpAddrTable);
 			return result;
 		}
 
 		private bool deleteIpNetEntry(byte[] ipAddress)
 		{
 			bool result = false;
-			int num = 0;
-			TemporaryIpAddressForm.GetIpNetTable(IntPtr.Zero, ref num, 1);
-			IntPtr intPtr = Marshal.AllocHGlobal(num);
-			if (TemporaryIpAddressForm.GetIpNetTable(intPtr, ref num, 1) == 0)
+			int structSize = 0;
+			GetIpNetTable(IntPtr.Zero, ref structSize, 1);
+			IntPtr pIpNetTable = Marshal.AllocHGlobal(structSize);
+			if (GetIpNetTable(pIpNetTable, ref structSize, 1) == 0)
 			{
-				IntPtr intPtr2 = (IntPtr)((int)intPtr + 4);
-				for (int i = 0; i < Marshal.ReadInt32(intPtr); i++)
+				IntPtr pEntry = (IntPtr)((int)pIpNetTable + 4);
+				for (int i = 0; i < Marshal.ReadInt32(pIpNetTable); i++)
 				{
-					TemporaryIpAddressForm.MIB_IPNETROW mIB_IPNETROW = (TemporaryIpAddressForm.MIB_IPNETROW)Marshal.PtrToStructure(intPtr2, typeof(TemporaryIpAddressForm.MIB_IPNETROW));
-					if (ipAddress[0] == mIB_IPNETROW.byAddr0 && ipAddress[1] == mIB_IPNETROW.byAddr1 && ipAddress[2] == mIB_IPNETROW.byAddr2 && ipAddress[3] == mIB_IPNETROW.byAddr3)
+					MIB_IPNETROW entry = (MIB_IPNETROW)Marshal.PtrToStructure(pEntry, typeof(MIB_IPNETROW));
+					if (ipAddress[0] == entry.byAddr0 && ipAddress[1] == entry.byAddr1 && ipAddress[2] == entry.byAddr2 && ipAddress[3] == entry.byAddr3)
 					{
 						// Only the first row with this address is deleted. A failed delete returns
 						// false.
-						if (TemporaryIpAddressForm.DeleteIpNetEntry(intPtr2) != 0)
+						if (DeleteIpNetEntry(pEntry) != 0)
 						{
 							break;
 						}
@@ -354,11 +341,11 @@ namespace TSP100III_NetworkConfiguration
 					}
 					else
 					{
-						intPtr2 = (IntPtr)((int)intPtr2 + Marshal.SizeOf(typeof(TemporaryIpAddressForm.MIB_IPNETROW)));
+						pEntry = (IntPtr)((int)pEntry + Marshal.SizeOf(typeof(MIB_IPNETROW)));
 					}
 				}
 			}
-			Marshal.FreeHGlobal(intPtr);
+			Marshal.FreeHGlobal(pIpNetTable);
 			return result;
 		}
 
@@ -367,13 +354,7 @@ namespace TSP100III_NetworkConfiguration
 			bool result = false;
 			using (Ping ping = new Ping())
 			{
-				PingReply pingReply = ping.Send(string.Format("{0:d}.{1:d}.{2:d}.{3:d}", new object[]
-				{
-					ipAddress[0],
-					ipAddress[1],
-					ipAddress[2],
-					ipAddress[3]
-				}), timeout);
+				PingReply pingReply = ping.Send(string.Format("{0:d}.{1:d}.{2:d}.{3:d}", ipAddress[0], ipAddress[1], ipAddress[2], ipAddress[3]), timeout);
 				// Only a successful reply counts. A timeout or unreachable result counts as no answer.
 				if (pingReply.Status == IPStatus.Success)
 				{
