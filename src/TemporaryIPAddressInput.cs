@@ -90,7 +90,7 @@ namespace TSP100III_NetworkConfiguration
         }
 
         /// <summary>
-        /// dwType values of an ARP row; createIpNetEntry writes 4, which is STATIC here.
+        /// dwType values of an ARP row; createIpNetEntry writes STATIC.
         /// </summary>
         private enum MIB_IPNET_TYPE
         {
@@ -190,7 +190,7 @@ namespace TSP100III_NetworkConfiguration
         /// <summary>Windowプロパティ</summary>
         private System.Windows.Forms.IWin32Window Window
         {
-            get { return (IWin32Window)this; }
+            get { return this; }
         }
 
         /// <summary>デバイスの物理アドレスの取得</summary>
@@ -208,8 +208,7 @@ namespace TSP100III_NetworkConfiguration
         /// <summary>メッセージボックス表示</summary>
         private DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            DialogResult initialResult = System.Windows.Forms.MessageBox.Show(Window, text, caption, buttons, icon);
-            return initialResult;
+            return System.Windows.Forms.MessageBox.Show(Window, text, caption, buttons, icon);
         }
         #endregion
 
@@ -280,9 +279,9 @@ namespace TSP100III_NetworkConfiguration
         /// <summary>
         /// Adds a static ARP entry on the first local interface whose subnet contains ipAddress.
         /// Returns false if no interface matches or creation fails. ipAddress needs 4 bytes and
-        /// mcAddress at least 6.
+        /// macAddress at least 6.
         /// </summary>
-        private bool createIpNetEntry(byte[] ipAddress, byte[] mcAddress)
+        private bool createIpNetEntry(byte[] ipAddress, byte[] macAddress)
         {
             bool rtnCreateIpNetEntry = false;
             // バッファサイズを確認
@@ -295,7 +294,7 @@ namespace TSP100III_NetworkConfiguration
             if (GetIpAddrTable(pIpAddrTable, ref structSize, 1) == 0)
             {
                 // The table starts with a 4-byte entry count; rows follow.
-                IntPtr pEntry = (IntPtr)((long)(IntPtr)pIpAddrTable + 4);
+                IntPtr pEntry = (IntPtr)((long)pIpAddrTable + 4);
 
                 for (int count = 0; count < Marshal.ReadInt32(pIpAddrTable); count++)
                 {
@@ -313,19 +312,19 @@ namespace TSP100III_NetworkConfiguration
                             newEntry.dwIndex = entry.dwIndex;
                             // Only the first 6 bytes are the MAC; bytes 6 and 7 are zero padding.
                             newEntry.dwPhysAddrLen = 6;
-                            newEntry.byPhysAddr0 = mcAddress[0];
-                            newEntry.byPhysAddr1 = mcAddress[1];
-                            newEntry.byPhysAddr2 = mcAddress[2];
-                            newEntry.byPhysAddr3 = mcAddress[3];
-                            newEntry.byPhysAddr4 = mcAddress[4];
-                            newEntry.byPhysAddr5 = mcAddress[5];
+                            newEntry.byPhysAddr0 = macAddress[0];
+                            newEntry.byPhysAddr1 = macAddress[1];
+                            newEntry.byPhysAddr2 = macAddress[2];
+                            newEntry.byPhysAddr3 = macAddress[3];
+                            newEntry.byPhysAddr4 = macAddress[4];
+                            newEntry.byPhysAddr5 = macAddress[5];
                             newEntry.byPhysAddr6 = 0;
                             newEntry.byPhysAddr7 = 0;
                             newEntry.byAddr0 = ipAddress[0];
                             newEntry.byAddr1 = ipAddress[1];
                             newEntry.byAddr2 = ipAddress[2];
                             newEntry.byAddr3 = ipAddress[3];
-                            newEntry.dwType = 4;
+                            newEntry.dwType = (int)MIB_IPNET_TYPE.STATIC;
                             IntPtr pNewEntry = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MIB_IPNETROW)));
 
                             Marshal.StructureToPtr(newEntry, pNewEntry, false);
@@ -339,7 +338,7 @@ namespace TSP100III_NetworkConfiguration
                             break;
                         }
                     }
-                    pEntry = (IntPtr)((long)(IntPtr)pEntry + Marshal.SizeOf(typeof(MIB_IPADDRROW)));
+                    pEntry = (IntPtr)((long)pEntry + Marshal.SizeOf(typeof(MIB_IPADDRROW)));
                 }
             }
             Marshal.FreeHGlobal(pIpAddrTable);
@@ -361,7 +360,7 @@ namespace TSP100III_NetworkConfiguration
 
             if (GetIpNetTable(pIpNetTable, ref structSize, 1) == 0)
             {
-                IntPtr pEntry = (IntPtr)((long)(IntPtr)pIpNetTable + 4);
+                IntPtr pEntry = (IntPtr)((long)pIpNetTable + 4);
 
                 for (int count = 0; count < Marshal.ReadInt32(pIpNetTable); count++)
                 {
@@ -381,7 +380,7 @@ namespace TSP100III_NetworkConfiguration
                         rtnDeleteIpNetEntry = true;
                         break;
                     }
-                    pEntry = (IntPtr)((long)(IntPtr)pEntry + Marshal.SizeOf(typeof(MIB_IPNETROW)));
+                    pEntry = (IntPtr)((long)pEntry + Marshal.SizeOf(typeof(MIB_IPNETROW)));
                 }
             }
 
@@ -414,13 +413,13 @@ namespace TSP100III_NetworkConfiguration
         {
             // Treats the IP as used if it answers a ping, if it appears in the ARP table, or if
             // the ARP check fails.
-            byte[] IPAddress = ipAddress.GetAddressBytes();
+            byte[] addressBytes = ipAddress.GetAddressBytes();
 
-            deleteIpNetEntry(IPAddress);
+            deleteIpNetEntry(addressBytes);
             // Up to 3 pings at 1000 ms each.
             for (int count = 0; count < 3; count++)
             {
-                if (sendPing(IPAddress, 1000))
+                if (sendPing(addressBytes, 1000))
                 {
                     return true;
                 }
