@@ -37,7 +37,7 @@ namespace TSP100III_NetworkConfiguration
             string sendData = "\x1b\x1c&S";
             string sendDataEnd = "\x1b\x1c&W";
 
-            if (request == 99)
+            if (request == (int)BluetoothCommands.BLUETOOTH_WRITE_CONFIGURATION_FINISH)
             {
                 // Sent requests for configured update command
                 port.Write(sendDataEnd);
@@ -47,7 +47,7 @@ namespace TSP100III_NetworkConfiguration
                 // Ids go out as a single character, so 10 is sent as ':', the ASCII character
                 // after '9'; ToString would give the two characters "10". Ids 2, 4, 5 and 9 become
                 // "2", "4", "5" and "9".
-                if (request == 10)
+                if (request == (int)BluetoothCommands.BLUETOOTH_COMMUNICATION_DIAGNOSIS_LED)
                 {
                     sendData += ":";
                 }
@@ -108,7 +108,7 @@ namespace TSP100III_NetworkConfiguration
             {
                 // For the commit, no reply or a garbled one still counts as success; for every
                 // other setting the exception goes to the caller.
-                if (request == 99)
+                if (request == (int)BluetoothCommands.BLUETOOTH_WRITE_CONFIGURATION_FINISH)
                     return true;
                 else
                     throw;
@@ -127,7 +127,7 @@ namespace TSP100III_NetworkConfiguration
 
             if (request != 99)
             {
-                if (request == 10)
+                if (request == (int)BluetoothCommands.BLUETOOTH_COMMUNICATION_DIAGNOSIS_LED)
                 {
                     sendData += ":";
                 }
@@ -176,12 +176,12 @@ namespace TSP100III_NetworkConfiguration
                 if (receiveData[3] == 0x52)
                 {
                     // Response of ACK
-                    return Enumerable.Take(Enumerable.Skip(receiveData, 5), (receiveData.Count - 6)).ToArray();
+                    return receiveData.Skip(5).Take(receiveData.Count - 6).ToArray();
                 }
                 else
                 {
                     // Response of NAK
-                    return Enumerable.Take(Enumerable.Skip(receiveData, 3), 1).ToArray();
+                    return receiveData.Skip(3).Take(1).ToArray();
                 }
             }
             else
@@ -229,10 +229,9 @@ namespace TSP100III_NetworkConfiguration
             int dataBits = 8;
             StopBits stopBits = StopBits.One;
 
-            SerialPort port = new SerialPort();
             // Same line settings as applyButton_Click: 38400 baud, 8 data bits, no parity, one
             // stop bit.
-            using (port = new SerialPort(this.printerInfo.BluetoothPort, baud, parity, dataBits, stopBits))
+            using (SerialPort port = new SerialPort(this.printerInfo.BluetoothPort, baud, parity, dataBits, stopBits))
             {
                 try
                 {
@@ -244,7 +243,7 @@ namespace TSP100III_NetworkConfiguration
                     port.ReadTimeout = 5000;
 
                     // Device Name
-                    byte[] data = ReadConfiguration_Bluetooth(port, 0x02, 5000);
+                    byte[] data = ReadConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_DEVICE_NAME, 5000);
                     // Null means no reply within 5 s or an unrecognized frame; the setting is then
                     // treated as unsupported and left disabled.
                     if (data == null)
@@ -262,7 +261,7 @@ namespace TSP100III_NetworkConfiguration
                     }
 
                     // iOS Ports Name
-                    data = ReadConfiguration_Bluetooth(port, 0x04, 5000);
+                    data = ReadConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_IAP_NAME, 5000);
                     // This must follow the device name read. When this setting is unsupported, the
                     // device name is copied into both the box and the saved value, so the port
                     // name never counts as changed and is never written.
@@ -297,7 +296,7 @@ namespace TSP100III_NetworkConfiguration
                         this.newPairingPermissionCheckBox.Enabled = true;
                         // 0x30 ('0') means on, the same value WriteConfiguration_Bluetooth sends
                         // for a checked box.
-                        if (data[0] == (byte)0x30)
+                        if (data[0] == 0x30)
                         {
                             this.newPairingPermissionCheckBox.Checked = true;
                             this.currentPairingPermission = true;
@@ -310,7 +309,7 @@ namespace TSP100III_NetworkConfiguration
                     }
 
                     // Auto Connection
-                    data = ReadConfiguration_Bluetooth(port, 0x05, 5000);
+                    data = ReadConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_AUTO_CONNECTION, 5000);
                     if (data == null)
                     {
                         // Unsuported command
@@ -320,7 +319,7 @@ namespace TSP100III_NetworkConfiguration
                     else
                     {
                         this.autoConnectionCheckBox.Enabled = true;
-                        if (data[0] == (byte)0x30)
+                        if (data[0] == 0x30)
                         {
                             this.autoConnectionCheckBox.Checked = true;
                             this.currentAutoConnection = true;
@@ -333,7 +332,7 @@ namespace TSP100III_NetworkConfiguration
                     }
 
                     // Communication LED
-                    data = ReadConfiguration_Bluetooth(port, 10, 5000);
+                    data = ReadConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_COMMUNICATION_DIAGNOSIS_LED, 5000);
                     if (data == null)
                     {
                         // Unsuported command
@@ -343,7 +342,7 @@ namespace TSP100III_NetworkConfiguration
                     else
                     {
                         this.communicationLEDcheckBox.Enabled = true;
-                        if (data[0] == (byte)0x30)
+                        if (data[0] == 0x30)
                         {
                             this.communicationLEDcheckBox.Checked = true;
                             this.currentCommunicationLED = true;
@@ -522,9 +521,8 @@ namespace TSP100III_NetworkConfiguration
                     int dataBits = 8;
                     StopBits stopBits = StopBits.One;
 
-                    SerialPort port = new SerialPort();
                     {
-                        using (port = new SerialPort(this.printerInfo.BluetoothPort, baud, parity, dataBits, stopBits))
+                        using (SerialPort port = new SerialPort(this.printerInfo.BluetoothPort, baud, parity, dataBits, stopBits))
                         {
                             try
                             {
@@ -535,7 +533,7 @@ namespace TSP100III_NetworkConfiguration
                                 // Device Name
                                 if ((this.currentDeviceName != this.deviceNameTextBox.Text && "" != this.deviceNameTextBox.Text))
                                 {
-                                    if (WriteConfiguration_Bluetooth(port, 0x02, this.deviceNameTextBox.Text, false) == false)
+                                    if (WriteConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_DEVICE_NAME, this.deviceNameTextBox.Text, false) == false)
                                     {
                                         throw new Exception();
                                     }
@@ -544,7 +542,7 @@ namespace TSP100III_NetworkConfiguration
                                 // iOS Ports Name
                                 if ((this.currentiOSPortName != this.iOSPortNameTextBox.Text && "" != this.iOSPortNameTextBox.Text))
                                 {
-                                    if (WriteConfiguration_Bluetooth(port, 0x04, this.iOSPortNameTextBox.Text, false) == false)
+                                    if (WriteConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_IAP_NAME, this.iOSPortNameTextBox.Text, false) == false)
                                     {
                                         throw new Exception();
                                     }
@@ -562,7 +560,7 @@ namespace TSP100III_NetworkConfiguration
                                 // Auto Connection
                                 if (this.currentAutoConnection != this.autoConnectionCheckBox.Checked)
                                 {
-                                    if (WriteConfiguration_Bluetooth(port, 0x05, "", this.autoConnectionCheckBox.Checked) == false)
+                                    if (WriteConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_AUTO_CONNECTION, "", this.autoConnectionCheckBox.Checked) == false)
                                     {
                                         throw new Exception();
                                     }
@@ -571,14 +569,14 @@ namespace TSP100III_NetworkConfiguration
                                 // Communication LED
                                 if (this.currentCommunicationLED != this.communicationLEDcheckBox.Checked)
                                 {
-                                    if (WriteConfiguration_Bluetooth(port, 10, "", this.communicationLEDcheckBox.Checked) == false)
+                                    if (WriteConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_COMMUNICATION_DIAGNOSIS_LED, "", this.communicationLEDcheckBox.Checked) == false)
                                     {
                                         throw new Exception();
                                     }
                                 }
 
                                 // To be acted as a setting
-                                if (WriteConfiguration_Bluetooth(port, 99, "", false) == false)
+                                if (WriteConfiguration_Bluetooth(port, (int)BluetoothCommands.BLUETOOTH_WRITE_CONFIGURATION_FINISH, "", false) == false)
                                 {
                                     // Reached only when the reply's first byte is 0x31; no reply
                                     // to the commit counts as success.
